@@ -1167,6 +1167,7 @@ namespace CalteRio
 			this.ShowIcon = false;
 			this.SizeGripStyle = SizeGripStyle.Hide;
 			this.Text = "ネットワーク設定";
+			this.Load += new EventHandler(this.NetworkSettingForm_Load);
 			this.groupBoxNetwok.ResumeLayout(false);
 			this.groupBoxNetwok.PerformLayout();
 			this.groupBoxProxy.ResumeLayout(false);

@@ -1,6 +1,6 @@
-namespace MelvaVel
+namespace MelvaVel.Properties
 {
-	public class Define
+	public class Wording
 	{
 		public const string TYPE_AIRCON = "aircon";
 		public const string TYPE_ECOCUTE = "Water Heater";
