@@ -38,7 +38,6 @@ namespace CalteRio
 
             // PCのIPv4アドレス一覧
             comboBoxIpAddress.Items.AddRange(NetworkInterface.GetAllNetworkInterfaces()
-                .Where(nic => nic.OperationalStatus == OperationalStatus.Up)
                 .SelectMany(nic => nic.GetIPProperties().UnicastAddresses)
                 .Where(adr => adr.Address.AddressFamily == AddressFamily.InterNetwork)
                 .Select(adr => (object)adr.Address.ToString())
