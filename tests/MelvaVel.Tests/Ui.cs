@@ -22,14 +22,26 @@ namespace MelvaVel.Tests
     {
         private readonly StandIn standIn = StandIn.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "adapters.txt"));
         private readonly StringWriter log = new StringWriter();
+        private readonly TextWriter output;
 
         public Ui()
         {
-            Console.SetOut(TextWriter.Synchronized(log));
+            output = TextWriter.Synchronized(log);
+            Console.SetOut(output);
         }
 
         /// <summary>What the stand-in and the program printed so far.</summary>
-        public string Log => log.ToString();
+        public string Log
+        {
+            get
+            {
+                // the synchronized writer locks itself while it writes
+                lock (output)
+                {
+                    return log.ToString();
+                }
+            }
+        }
 
         /// <summary>Pumps messages until done() holds; false after the timeout.</summary>
         public static bool PumpUntil(Func<bool> done, int timeout = 20000)
