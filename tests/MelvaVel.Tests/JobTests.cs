@@ -140,57 +140,42 @@ namespace MelvaVel.Tests
         }
 
         [Fact]
-        public void NetworkSettings_WiredAdapterReadsSetsAndRebootsThenRefusesWrongPassword()
+        public void NetworkSettings_WiredAdapterReadsSetsAndReboots_RefusedSettingsAndPasswordShowTheirMessages()
         {
             DeviceInfo bath = Ui.Adapter("127.0.0.4");
-            var form = new NetworkSettingForm(bath);
-            Ui.Script(
-                () => Ui.Find<CheckBox>(form, "checkBoxIPAddressAuto").Checked,
-                () =>
-                {
-                    Ui.Find<CheckBox>(form, "checkBoxIPAddressAuto").Checked = false;
-                    Ui.Find<TextBox>(form, "textBoxIPAddressAutoIPAddress").Text = "192.168.10.20";
-                    Ui.Find<TextBox>(form, "textBoxIPAddressAutoSubnetMask").Text = "255.255.255.0";
-                    Ui.Find<TextBox>(form, "textBoxIPAddressAutoGateway").Text = "192.168.10.1";
-                    Ui.Find<TextBox>(form, "textBoxIPAddressAutoPrimaryDns").Text = "192.168.10.1";
-                    return Click(form, "buttonSet");
-                });
-            form.ShowDialog("1234");
-            Assert.Equal(DialogResult.OK, form.DialogResult);
+            string message = null;
+            Func<NetworkSettingForm, string, Func<bool>> setAddress = (form, ip) => () =>
+            {
+                Ui.Find<CheckBox>(form, "checkBoxIPAddressAuto").Checked = false;
+                Ui.Find<TextBox>(form, "textBoxIPAddressAutoIPAddress").Text = ip;
+                Ui.Find<TextBox>(form, "textBoxIPAddressAutoSubnetMask").Text = "255.255.255.0";
+                Ui.Find<TextBox>(form, "textBoxIPAddressAutoGateway").Text = "192.168.10.1";
+                Ui.Find<TextBox>(form, "textBoxIPAddressAutoPrimaryDns").Text = "192.168.10.1";
+                return Click(form, "buttonSet");
+            };
+
+            var set = new NetworkSettingForm(bath);
+            Ui.Script(() => Ui.Find<CheckBox>(set, "checkBoxIPAddressAuto").Checked, setAddress(set, "192.168.10.20"));
+            set.ShowDialog("1234");
+            Assert.Equal(DialogResult.OK, set.DialogResult);
             Assert.Contains("HTTP 127.0.0.4 GET /common/reboot?lpw=1234 -> ret=OK", ui.Log);
 
+            // read back, then an address the adapter refuses ("1.2.3" passes the dialog's own check)
             string readBack = null;
-            var again = new NetworkSettingForm(bath);
-            Ui.Script(() => (readBack = Ui.Find<TextBox>(again, "textBoxIPAddressAutoIPAddress").Text) != "" && Click(again, "buttonCancel"));
-            again.ShowDialog("1234");
+            var refused = new NetworkSettingForm(bath);
+            Ui.Script(
+                () => (readBack = Ui.Find<TextBox>(refused, "textBoxIPAddressAutoIPAddress").Text) != "",
+                setAddress(refused, "1.2.3"),
+                () => (message = Ui.TakeMessage()) != null);
+            refused.ShowDialog("1234");
             Assert.Equal("192.168.10.20", readBack);
+            Assert.Equal(Wording.ERROR_NETWORK_SETTINGS_NG, message);
 
-            string message = null;
-            var locked = new NetworkSettingForm(bath);
+            // a fast error comes before the window exists, and still shows
+            var locked = new SlowNetworkSettingForm(bath);
             Ui.Script(() => (message = Ui.TakeMessage()) != null);
             locked.ShowDialog("0000");
             Assert.Equal(Wording.ERROR_LPW_NG, message);
-        }
-
-        [Fact]
-        public void NetworkSettings_InvalidAddressTheAdapterRefusesShowsSettingsNg()
-        {
-            var form = new NetworkSettingForm(Ui.Adapter("127.0.0.4"));
-            string message = null;
-            Ui.Script(
-                () => Ui.Find<CheckBox>(form, "checkBoxIPAddressAuto").Checked,
-                () =>
-                {
-                    Ui.Find<CheckBox>(form, "checkBoxIPAddressAuto").Checked = false;
-                    Ui.Find<TextBox>(form, "textBoxIPAddressAutoIPAddress").Text = "1.2.3";
-                    Ui.Find<TextBox>(form, "textBoxIPAddressAutoSubnetMask").Text = "255.255.255.0";
-                    Ui.Find<TextBox>(form, "textBoxIPAddressAutoGateway").Text = "1.2.3.1";
-                    Ui.Find<TextBox>(form, "textBoxIPAddressAutoPrimaryDns").Text = "1.2.3.1";
-                    return Click(form, "buttonSet");
-                },
-                () => (message = Ui.TakeMessage()) != null);
-            form.ShowDialog("1234");
-            Assert.Equal(Wording.ERROR_NETWORK_SETTINGS_NG, message);
         }
 
         [Fact]
@@ -290,6 +275,20 @@ namespace MelvaVel.Tests
         private int Searches()
         {
             return ui.Log.Split('\n').Count(line => line.Contains("DORRITOR_UDP/common/basic_info"));
+        }
+
+        /// <summary>A window slow to open, as on a busy PC.</summary>
+        private class SlowNetworkSettingForm : NetworkSettingForm
+        {
+            public SlowNetworkSettingForm(DeviceInfo info) : base(info)
+            {
+            }
+
+            protected override void CreateHandle()
+            {
+                System.Threading.Thread.Sleep(1000);
+                base.CreateHandle();
+            }
         }
 
         private static bool Click(Control form, string button)
