@@ -75,7 +75,7 @@ namespace MelvaVel.Tests
             Assert.Equal(new[] { "127.0.0.7", "127.0.0.9", "127.0.0.10", "127.0.0.5", "127.0.0.1" }, provider.GetList().Select(d => d.ipAddress));
             Assert.Equal("again", provider.GetList()[1].name);
             provider.ClearList();
-            typeof(DeviceInfoProvider).GetField("UpdatedDeviceList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(provider, null);
+            Ui.ForgetListListeners();
         }
     }
 }

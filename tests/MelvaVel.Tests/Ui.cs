@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AdapterStandIn;
@@ -119,7 +120,7 @@ namespace MelvaVel.Tests
             FlowLayoutPanel panel = rows;
             Assert.True(PumpUntil(() => panel.Controls.Count == 5), "the search lists the stand-in's five adapters");
             // the search ignores a new one while it sends (2 s)
-            PumpUntil(() => !(bool)typeof(Main).GetField("isSearching", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(main));
+            PumpUntil(() => !(bool)Get(main, "isSearching"));
             return main;
         }
 
@@ -127,9 +128,15 @@ namespace MelvaVel.Tests
         public static void Close(Main main)
         {
             Invoke(main, "Application_ApplicationExit");
-            ((System.Windows.Forms.Timer)typeof(Main).GetField("searchDeviceTimer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(main)).Dispose();
-            typeof(DeviceInfoProvider).GetField("UpdatedDeviceList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(DeviceInfoProvider.Instance, null);
+            ((System.Windows.Forms.Timer)Get(main, "searchDeviceTimer")).Dispose();
+            ForgetListListeners();
             main.Dispose();
+        }
+
+        /// <summary>Drops the windows and tests that listen to the program's adapter list.</summary>
+        public static void ForgetListListeners()
+        {
+            typeof(DeviceInfoProvider).GetField("UpdatedDeviceList", Private).SetValue(DeviceInfoProvider.Instance, null);
         }
 
         /// <summary>The open, visible window of type T, or null.</summary>
@@ -156,7 +163,7 @@ namespace MelvaVel.Tests
             {
                 return null;
             }
-            string text = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+            string text = (string)Get(box, "msgbox_text");
             box.BeginInvoke((MethodInvoker)box.Close);
             return text;
         }
@@ -164,7 +171,15 @@ namespace MelvaVel.Tests
         /// <summary>Calls a private handler of a window, as its (possibly hidden) button does.</summary>
         public static void Invoke(object target, string handler)
         {
-            target.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(target, new object[] { null, EventArgs.Empty });
+            target.GetType().GetMethod(handler, Private).Invoke(target, new object[] { null, EventArgs.Empty });
+        }
+
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>A private field of a window.</summary>
+        private static object Get(object target, string field)
+        {
+            return target.GetType().GetField(field, Private).GetValue(target);
         }
 
         public void Dispose()
