@@ -25,6 +25,10 @@ namespace MelvaVel.Tests
             Assert.True(Util.IsFwUpdate("aircon", "0", "2_0_1", "1", "1"));
             Assert.False(Util.IsFwUpdate("aircon", "0", "3_1_2", "2", "2"));
             Assert.True(Util.IsFwUpdate("Floor Heater", "1", "1_1_0", "", ""));
+            // no version counts as 9.9.9; no kind or protocol versions is no update
+            Assert.False(Util.IsFwUpdate("aircon", "3", "", "2", "2"));
+            Assert.False(Util.IsFwUpdate("aircon", "0", "2_0_1", null, null));
+            Assert.False(Util.IsFwUpdate("aircon", null, "3_1_2", "2", "2"));
         }
 
         [Fact]

@@ -203,12 +203,13 @@ namespace CalteRio.Utility
                     if (adapterVersion.Length == 0)
                     {
                         adapterVersion = "9_9_9";
+                        adapterVer = ConvertStrToInt32(adapterVersion);
                     }
 
                     // 対応済みのものの場合は最新バージョンで比較を行う
                     adapterWebVer = ConvertStrToInt32(localVer);
 
-                    if (adapterKind != null && adapterKind.Equals("0") && 20000 <= adapterVer)
+                    if (adapterKind != null && adapterKind.Equals("0") && 20000 <= adapterVer && pv != null && cpv != null)
                     {
                         if ((pv.Equals("0") && cpv.Equals("0")) || (pv.Equals("1") && (cpv.Equals("0") || cpv.Equals("1"))))
                         {
@@ -220,7 +221,7 @@ namespace CalteRio.Utility
                         }
                     }
 
-                    if (adapterVer < adapterWebVer || (adapterKind.Equals("2") && adapterChecksum != null && adapterChecksum.Length != 0 && localChecksum != null && adapterChecksum != localChecksum))
+                    if (adapterVer < adapterWebVer || (adapterKind != null && adapterKind.Equals("2") && adapterChecksum != null && adapterChecksum.Length != 0 && localChecksum != null && adapterChecksum != localChecksum))
                     {
                         bResult = true;
                     }
