@@ -48,8 +48,13 @@ namespace MelvaVel.Tests
         public void Search_ListsAdaptersByKindThenAddress_WithTheStMicroWirelessChecksum()
         {
             Main main = Ui.StartMain(out FlowLayoutPanel rows);
-            DeviceInfo[] listed = rows.Controls.Cast<DeviceInfoView>().Select(v => v.AdapterDeviceInfo).ToArray();
+            DeviceInfoView[] shown = rows.Controls.Cast<DeviceInfoView>().ToArray();
+            DeviceInfo[] listed = shown.Select(v => v.AdapterDeviceInfo).ToArray();
+            // the next search releases the rows it replaces
+            Ui.Invoke(main, "SearchAdupterBottun_Click");
+            Assert.True(Ui.PumpUntil(() => rows.Controls.Count == 5));
             Ui.Close(main);
+            Assert.All(shown, v => Assert.True(v.IsDisposed));
 
             Assert.Equal(new[] { "127.0.0.4", "127.0.0.2", "127.0.0.3", "127.0.0.6", "127.0.0.5" }, listed.Select(d => d.ipAddress));
             Assert.Equal("Living room", listed[1].name);
@@ -68,10 +73,15 @@ namespace MelvaVel.Tests
             Ui.Invoke(main, "ToolStripMenuItemIPSetting_Click");
             bool searched = Ui.PumpUntil(() => Searches() > searches && rows.Controls.Count == 5);
             string label = Ui.Find<Label>(main, "selectIpMenue").Text;
+            // closed without a choice, the search every 60 s goes on
+            Ui.Script(() => Ui.Open<AppNetworkSettingForm>() is AppNetworkSettingForm form && Click(form, "buttonCancel"));
+            Ui.Invoke(main, "ToolStripMenuItemIPSetting_Click");
+            bool periodic = ((System.Windows.Forms.Timer)Ui.Get(main, "searchDeviceTimer")).Enabled;
             Ui.Close(main);
 
             Assert.True(searched);
             Assert.Equal("PCに設定されているIPアドレス 127.0.0.1", label);
+            Assert.True(periodic);
 
             var cancelled = new AppNetworkSettingForm("127.0.0.1");
             Ui.Script(() => Click(cancelled, "buttonCancel"));

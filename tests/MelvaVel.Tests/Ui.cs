@@ -177,7 +177,7 @@ namespace MelvaVel.Tests
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
         /// <summary>A private field of a window.</summary>
-        private static object Get(object target, string field)
+        public static object Get(object target, string field)
         {
             return target.GetType().GetField(field, Private).GetValue(target);
         }

@@ -46,7 +46,10 @@ namespace CalteRio.Info
         /// <returns></returns>
         public List<DeviceInfo> GetList()
         {
-            return new List<DeviceInfo>(deviceList);
+            lock (this)
+            {
+                return new List<DeviceInfo>(deviceList);
+            }
         }
 
         /// <summary>

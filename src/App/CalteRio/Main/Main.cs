@@ -108,8 +108,12 @@ namespace CalteRio
 
             // Get IP address.
             string[] temp1 = ipString.Split('.');
-            temp1[3] = "255";
-            ipEndPoint = new System.Net.IPEndPoint(System.Net.IPAddress.Parse(temp1[0] + "." + temp1[1] + "." + temp1[2] + "." + temp1[3]), 30050);
+            // IPv4アドレスがない場合は、IP設定で選択されるまで検索しない
+            if (temp1.Length == 4)
+            {
+                temp1[3] = "255";
+                ipEndPoint = new System.Net.IPEndPoint(System.Net.IPAddress.Parse(temp1[0] + "." + temp1[1] + "." + temp1[2] + "." + temp1[3]), 30050);
+            }
 
             // Get timer.
             searchDeviceTimer = new System.Windows.Forms.Timer();
@@ -357,12 +361,17 @@ namespace CalteRio
 
         private void SearchAdapter()
         {
-            if (isSearching)
+            if (isSearching || ipEndPoint == null)
             {
                 return;
             }
             isSearching = true;
 
+            // 前回の検索結果の表示を破棄する
+            for (int i = flowLayoutPanel.Controls.Count - 1; i >= 0; i--)
+            {
+                flowLayoutPanel.Controls[i].Dispose();
+            }
             flowLayoutPanel.Controls.Clear();
             DeviceInfoProvider.Instance.ClearList();
 
@@ -421,6 +430,14 @@ namespace CalteRio
             {
                 ipString = appNetworkSettingForm.SelectIpAddress;
                 GetAdapterNew();
+            }
+            else
+            {
+                // 選択なしの場合は自動検索を再開する
+                searchDeviceTimer = new System.Windows.Forms.Timer();
+                searchDeviceTimer.Tick += new EventHandler(SearchDevice);
+                searchDeviceTimer.Interval = UDP_SEND_INTERVAL;
+                searchDeviceTimer.Start();
             }
             selectIpMenue.Text = ipMsg + ipString;
         }
