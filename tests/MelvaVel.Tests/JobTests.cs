@@ -141,12 +141,17 @@ namespace MelvaVel.Tests
             Assert.Equal(Wording.ERROR_LPW_NG, message);
             Assert.False(updateStarted);
 
-            // the right one goes with the firmware to the locked adapter
+            // the right one goes with the firmware to the locked adapter, but not into the program's log
+            string logFile = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MelvaVel.log");
+            int logged = System.IO.File.Exists(logFile) ? System.IO.File.ReadAllText(logFile).Length : 0;
             Ui.Script(() => Ui.EnterPassword("1234"), () => (message = Ui.TakeMessage()) != null);
             Ui.Invoke(view, "ButtonFWUpdate_Click");
             Assert.True(updateStarted);
             Assert.Equal(Wording.SUCCESSED_FWUPDATE, message);
             Assert.Contains("HTTP 127.0.0.4 POST /common/firm_update?file=stm_eq_lan-1_1_5.bin&lpw=1234 (78 bytes) -> ret=OK", ui.Log);
+            string log = System.IO.File.ReadAllText(logFile).Substring(logged);
+            Assert.Contains("firm_update?file=stm_eq_lan-1_1_5.bin", log);
+            Assert.DoesNotContain("lpw=1234", log);
         }
 
         [Fact]

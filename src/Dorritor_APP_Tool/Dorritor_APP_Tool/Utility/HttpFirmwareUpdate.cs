@@ -85,15 +85,17 @@ namespace CalteRio.Utility
             foreach (LocalFirmware.LocalFirmwareInfo firmware in firmwares)
             {
                 string url = "http://" + mDeviceInfo.ipAddress + "/common/firm_update?file=" + Uri.EscapeDataString(firmware.FileName);
+                // ロックパスワードはログに残さない
+                string lpwParam = "";
                 if (mDeviceInfo.lpw_flag == "1" && !string.IsNullOrEmpty(Util.lpw))
                 {
-                    url += "&lpw=" + Uri.EscapeDataString(Util.lpw);
+                    lpwParam = "&lpw=" + Uri.EscapeDataString(Util.lpw);
                 }
                 LogUtil.WriteLine(GetType().FullName, "send " + url);
 
                 try
                 {
-                    HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
+                    HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url + lpwParam);
                     req.Method = "POST";
                     req.ContentType = "application/octet-stream";
                     req.ContentLength = firmware.BinaryData.Length;
