@@ -191,6 +191,13 @@ namespace MelvaVel.Tests
             Ui.Script(() => (message = Ui.TakeMessage()) != null);
             locked.ShowDialog("0000");
             Assert.Equal(Wording.ERROR_LPW_NG, message);
+
+            // a wireless one is asked for its Wi-Fi settings first, and their refusal shows as well
+            bath.adp_kind = "2";
+            var wireless = new NetworkSettingForm(bath);
+            Ui.Script(() => (message = Ui.TakeMessage()) != null);
+            wireless.ShowDialog("0000");
+            Assert.Equal(Wording.ERROR_LPW_NG, message);
         }
 
         [Fact]
@@ -226,12 +233,45 @@ namespace MelvaVel.Tests
         }
 
         [Fact]
-        public void NetworkSettingsV2_MarvellAdapterScansFirst()
+        public void NetworkSettingsV2_MarvellAdapterScansFirst_RescanKeepsTheEditedAddress_RefusedPasswordShowsLpwNg()
         {
             var form = new NetworkSettingFormV2(Ui.Adapter("127.0.0.2"));
-            Ui.Script(() => Ui.Find<ComboBox>(form, "comboBoxSSID").Items.Count == 3 && Ui.Find<Button>(form, "buttonScan").Enabled && Click(form, "buttonCancel"));
+            CheckBox autoIp = Ui.Find<CheckBox>(form, "checkBoxIPAddressAuto");
+            Button scan = Ui.Find<Button>(form, "buttonScan");
+            Stopwatch rescanned = new Stopwatch();
+            Ui.Script(
+                () => Ui.Find<ComboBox>(form, "comboBoxSSID").Items.Count == 3 && scan.Enabled && autoIp.Checked,
+                () =>
+                {
+                    autoIp.Checked = false;
+                    Ui.Find<TextBox>(form, "textBoxIPAddressAutoIPAddress").Text = "192.168.10.30";
+                    return Click(form, "buttonScan");
+                },
+                () =>
+                {
+                    // the rescan's list is shown; then give a refetch of the settings time to come
+                    if (!scan.Enabled || ui.Log.Split('\n').Count(line => line.Contains("get_wifi_scan_result")) < 2)
+                    {
+                        return false;
+                    }
+                    rescanned.Start();
+                    return true;
+                },
+                () => rescanned.ElapsedMilliseconds > 2000 && Click(form, "buttonCancel"));
             form.ShowDialog("");
             Assert.Contains("HTTP 127.0.0.2 GET /common/start_wifi_scan -> ret=OK", ui.Log);
+            Assert.False(autoIp.Checked);
+            Assert.Equal("192.168.10.30", Ui.Find<TextBox>(form, "textBoxIPAddressAutoIPAddress").Text);
+
+            // a locked Marvell adapter refuses the scan for a wrong password
+            DeviceInfo locked = Ui.Adapter("127.0.0.4");
+            locked.type = "cleaner";
+            locked.adp_kind = "3";
+            string message = null;
+            var refused = new NetworkSettingFormV2(locked);
+            Ui.Script(() => (message = Ui.TakeMessage()) != null);
+            refused.ShowDialog("0000");
+            Assert.Equal(Wording.ERROR_LPW_NG, message);
         }
 
         [Fact]

@@ -286,7 +286,7 @@ namespace CalteRio
 			{
 				if (!mNetworkWifiSettingsInfo.ret.Equals("OK"))
 				{
-					ShowErrorDialog();
+					ShowErrorDialog(mNetworkWifiSettingsInfo.ret);
 					return;
 				}
 				mHttpNetworkSettings.RequestGet(mNetworkSettingsInfo);
@@ -295,7 +295,7 @@ namespace CalteRio
 			{
 				if (!mNetworkWifiSettingsInfo.ret.Equals("OK"))
 				{
-					ShowErrorDialog();
+					ShowErrorDialog(mNetworkWifiSettingsInfo.ret);
 					return;
 				}
 				Thread.Sleep(CONNECTION_INTERVAL_TIME);
@@ -503,11 +503,12 @@ namespace CalteRio
 		/// <summary>
 		/// エラーダイアログの表示
 		/// </summary>
-		private void ShowErrorDialog()
+		/// <param name="ret">失敗した通信の結果(省略時はネットワーク設定通信の結果)</param>
+		private void ShowErrorDialog(string ret = null)
 		{
 			// 表示メッセージ
 			string msg = errorMsg;
-			switch (mNetworkSettingsInfo.ret)
+			switch (ret ?? mNetworkSettingsInfo.ret)
 			{
 				case "LPW NG":
 					msg = lpwNgMsg;

@@ -363,7 +363,7 @@ namespace CalteRio
                 if (!this.mNetworkWifiSettingsInfo.ret.Equals("OK"))
                 {
                     // エラーメッセージを表示
-                    this.ShowErrorDialog();
+                    this.ShowErrorDialog(this.mNetworkWifiSettingsInfo.ret);
                     return;
                 }
 
@@ -376,7 +376,7 @@ namespace CalteRio
                 if (!this.mNetworkWifiSettingsInfo.ret.Equals("OK"))
                 {
                     // エラーメッセージを表示
-                    this.ShowErrorDialog();
+                    this.ShowErrorDialog(this.mNetworkWifiSettingsInfo.ret);
                     return;
                 }
 
@@ -575,7 +575,7 @@ namespace CalteRio
                 if (!this.mNetworkWifiScanInfo.ret.Equals("OK"))
                 {
                     // エラーメッセージを表示
-                    this.ShowErrorDialog();
+                    this.ShowErrorDialog(this.mNetworkWifiScanInfo.ret);
                     return;
                 }
 
@@ -596,7 +596,7 @@ namespace CalteRio
                 if (!this.mNetworkWifiScanInfo.ret.Equals("OK"))
                 {
                     // エラーメッセージを表示
-                    this.ShowErrorDialog();
+                    this.ShowErrorDialog(this.mNetworkWifiScanInfo.ret);
                     return;
                 }
                 // スキャン完了待ちのため5秒SLEEP
@@ -621,10 +621,11 @@ namespace CalteRio
         }
 
         /// <summary>エラーダイアログを表示します。</summary>
-        private void ShowErrorDialog()
+        /// <param name="ret">失敗した通信の結果(省略時はアダプタ情報通信の結果)</param>
+        private void ShowErrorDialog(string ret = null)
         {
             string err = errorMsg;
-            switch (mNetworkSettingsInfo.ret)
+            switch (ret ?? mNetworkSettingsInfo.ret)
             {
                 case "LPW NG":
                     err = lpwNgMsg;
@@ -659,6 +660,8 @@ namespace CalteRio
             this.groupBoxNetwok.Enabled = false;
             this.buttonSet.Enabled = false;
             this.textScanMsg.Visible = true;
+            // 再検索では入力中のネットワーク設定を取り直さない
+            this.mIsRetryScan = true;
             HttpNetworkWifiScan.NetworkWifiScanInfo networkWifiScanInfo =
                 new HttpNetworkWifiScan.NetworkWifiScanInfo(
                 this.mDeviceinfo, HttpNetworkBase.RequestClassification.SetReq, lpw);
