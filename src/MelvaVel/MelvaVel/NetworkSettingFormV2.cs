@@ -493,6 +493,7 @@ namespace CalteRio
                     this.comboBoxSSID.DataSource = this.mNetworkWifiScanInfo.listWifiScanInfo;
                     this.comboBoxSSID.DisplayMember = "ssid";
                     this.comboBoxSSID.ValueMember = "no";
+                    this.comboBoxSSID.TextChanged -= new EventHandler(this.ComboBoxSSID_changed);
                     this.comboBoxSSID.TextChanged += new EventHandler(this.ComboBoxSSID_changed);
                     // 無線ネットワークの検索中メッセージを消去し、コントロールを活性にする。
                     if (this.comboBoxSSID.Items.Count > 0)

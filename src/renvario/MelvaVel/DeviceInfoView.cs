@@ -47,7 +47,7 @@ namespace CalteRio
             },
             {
                 "未設定",
-                "Unit name"
+                "Not set"
             },
             {
                 "接続確認",
@@ -127,6 +127,7 @@ namespace CalteRio
             labelIPAddress.Text = AdapterDeviceInfo.ipAddress;
             labelFWVersion.Text = AdapterDeviceInfo.ver.Replace("_", ".");
 
+            pictureBoxImageIcon.Visible = true;
             if (deviceInfo.type.Equals("aircon")) 
             {
                 pictureBoxImageIcon.Image = global::MelvaVel.Properties.Resources.icn_aircon_blue;
