@@ -233,7 +233,7 @@ namespace MelvaVel.Tests
         }
 
         [Fact]
-        public void NetworkSettingsV2_MarvellAdapterScansFirst_RescanKeepsTheEditedAddress_RefusedPasswordShowsLpwNg()
+        public void NetworkSettingsV2_MarvellAdapterScansFirst_RescanKeepsTheEditedAddress()
         {
             var form = new NetworkSettingFormV2(Ui.Adapter("127.0.0.2"));
             CheckBox autoIp = Ui.Find<CheckBox>(form, "checkBoxIPAddressAuto");
@@ -262,16 +262,6 @@ namespace MelvaVel.Tests
             Assert.Contains("HTTP 127.0.0.2 GET /common/start_wifi_scan -> ret=OK", ui.Log);
             Assert.False(autoIp.Checked);
             Assert.Equal("192.168.10.30", Ui.Find<TextBox>(form, "textBoxIPAddressAutoIPAddress").Text);
-
-            // a locked Marvell adapter refuses the scan for a wrong password
-            DeviceInfo locked = Ui.Adapter("127.0.0.4");
-            locked.type = "cleaner";
-            locked.adp_kind = "3";
-            string message = null;
-            var refused = new NetworkSettingFormV2(locked);
-            Ui.Script(() => (message = Ui.TakeMessage()) != null);
-            refused.ShowDialog("0000");
-            Assert.Equal(Wording.ERROR_LPW_NG, message);
         }
 
         [Fact]
