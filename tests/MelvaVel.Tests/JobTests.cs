@@ -250,7 +250,7 @@ namespace MelvaVel.Tests
                 () =>
                 {
                     // the rescan's list is shown; then give a refetch of the settings time to come
-                    if (!scan.Enabled || ui.Log.Split('\n').Count(line => line.Contains("get_wifi_scan_result")) < 2)
+                    if (!scan.Enabled || Logged("get_wifi_scan_result") < 2)
                     {
                         return false;
                     }
@@ -319,7 +319,13 @@ namespace MelvaVel.Tests
 
         private int Searches()
         {
-            return ui.Log.Split('\n').Count(line => line.Contains("DORRITOR_UDP/common/basic_info"));
+            return Logged("DORRITOR_UDP/common/basic_info");
+        }
+
+        /// <summary>How many lines of the log so far hold the text.</summary>
+        private int Logged(string text)
+        {
+            return ui.Log.Split('\n').Count(line => line.Contains(text));
         }
 
         /// <summary>A window slow to open, as on a busy PC.</summary>
