@@ -170,7 +170,7 @@ namespace CalteRio
             }
 
             buttonFWUpdate.Enabled = Util.IsFwUpdate(AdapterDeviceInfo);
-            buttonNetwork.Enabled = AdapterDeviceInfo.IsAccessPointMode() || AdapterDeviceInfo.adp_kind == "1";
+            buttonNetwork.Enabled = AdapterDeviceInfo.IsAccessPointMode() || AdapterDeviceInfo.adp_kind == AdapterKind.STMicroWired;
         }
 
         public void SetNetworkButton_Enabled(bool isEnabled)
@@ -223,8 +223,8 @@ namespace CalteRio
         {
             if (AdapterDeviceInfo.adp_kind == null
                 || AdapterDeviceInfo.adp_kind == ""
-                || AdapterDeviceInfo.adp_kind == "0"
-                || AdapterDeviceInfo.adp_kind == "1"
+                || AdapterDeviceInfo.adp_kind == AdapterKind.GainSpan
+                || AdapterDeviceInfo.adp_kind == AdapterKind.STMicroWired
                 || AdapterDeviceInfo.type == "Water Heater"
                 || AdapterDeviceInfo.type == "Floor Heater")
             {

@@ -233,7 +233,7 @@ namespace CalteRio
                     DeviceInfo deviceInfoElement = CreateDeviceInfoElement(receiveData, remoteEP.Address.ToString());
                     if (IsDorritorAdapter(deviceInfoElement))
                     {
-                        if (deviceInfoElement.adp_kind == "2")
+                        if (deviceInfoElement.adp_kind == AdapterKind.STMicroWireless)
                         {
                             //"http://adapter_IPaddress/common/lan_firm_file_status"から、
                             //基本情報受信時のユーザーデータ取得
@@ -478,10 +478,10 @@ namespace CalteRio
                 switch (deviceInfo.adp_kind)
                 {
                     case "":
-                    case "0":
-                    case "1":
-                    case "2":
-                    case "3":
+                    case AdapterKind.GainSpan:
+                    case AdapterKind.STMicroWired:
+                    case AdapterKind.STMicroWireless:
+                    case AdapterKind.MarvellWireless:
                         if (!Util.IsFwUpdate(deviceInfo))
                         {
                             continue;

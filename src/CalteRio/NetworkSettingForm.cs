@@ -107,14 +107,14 @@ namespace CalteRio
 			bool proxyCheckBoxVisible = true;
 			bool proxyGroupVisible = true;
 			//有線の場合はSSID、暗号化はビジブルをFALSEに
-			if (mDeviceinfo.adp_kind.Equals("0"))
+			if (mDeviceinfo.adp_kind.Equals(AdapterKind.GainSpan))
 			{
 				wepRadioEnabled = true;
 				securityGroupVisible = true;
 				proxyCheckBoxVisible = true;
 				proxyGroupVisible = true;
 			}
-			else if (mDeviceinfo.adp_kind.Equals("1"))
+			else if (mDeviceinfo.adp_kind.Equals(AdapterKind.STMicroWired))
 			{//有線アダプター
 				wepRadioEnabled = false;
 				securityGroupVisible = false;
@@ -130,7 +130,7 @@ namespace CalteRio
 				groupBoxNetwok.Size = new System.Drawing.Size(523, 200);
 				groupBoxNetwok.Location = new System.Drawing.Point(12, 86);
 			}
-			else if (mDeviceinfo.adp_kind.Equals("2"))
+			else if (mDeviceinfo.adp_kind.Equals(AdapterKind.STMicroWireless))
 			{//wifiアダプター
 				wepRadioEnabled = false;
 				securityGroupVisible = true;
@@ -209,7 +209,7 @@ namespace CalteRio
 			mHttpAdapterReboot = new HttpAdapterReboot(mDeviceinfo, lpw, false);
 			mHttpAdapterReboot.NetworkResultEvent += new EventHandler<HttpNetworkBase.ResponseEventArgs>(HttpAdapterReboot_NetworkResultEvent);
 
-			if (!mDeviceinfo.adp_kind.Equals("1"))
+			if (!mDeviceinfo.adp_kind.Equals(AdapterKind.STMicroWired))
 			{
 				mHttpNetworkWifiSettings.RequestGet(mNetworkWifiSettingsInfo);
 			}
@@ -411,7 +411,7 @@ namespace CalteRio
 				{
 					textBoxSSID.Enabled = true;
 					groupBoxSecurity.Enabled = true;
-					if (!mDeviceinfo.adp_kind.Equals("1"))
+					if (!mDeviceinfo.adp_kind.Equals(AdapterKind.STMicroWired))
 					{
 						textBoxSSID.Text = mNetworkWifiSettingsInfo.ssid;
 						//暗号化の表示
@@ -725,7 +725,7 @@ namespace CalteRio
 		/// <returns></returns>
 		private bool IsSetEnabled()
 		{
-			if (mDeviceinfo.adp_kind.Equals("1"))
+			if (mDeviceinfo.adp_kind.Equals(AdapterKind.STMicroWired))
 			{
 				mIsCompletePassword = true;
 			}

@@ -255,7 +255,7 @@ namespace CalteRio
                 <HttpNetworkBase.ResponseEventArgs>(this.HttpNetworkWifiScan_NetworkResultEvent);
 
             // アダプタ種別が"3"なら、無線アクセスポイントのスキャン開始
-            if (this.mDeviceinfo.adp_kind.Equals("3"))
+            if (this.mDeviceinfo.adp_kind.Equals(AdapterKind.MarvellWireless))
             {
                 HttpNetworkWifiScan.NetworkWifiScanInfo networkWifiScanInfo =
                     new HttpNetworkWifiScan.NetworkWifiScanInfo(
@@ -436,7 +436,7 @@ namespace CalteRio
                 this.BeginInvoke(new MethodInvoker(() =>
                 {
                     // 有線アダプタ以外の場合
-                    if (!mDeviceinfo.adp_kind.Equals("1"))
+                    if (!mDeviceinfo.adp_kind.Equals(AdapterKind.STMicroWired))
                     {
                         this.ComboBoxSSID_setText();
                         // WIFIが”暗号化あり”の設定で、アダプタが"無線アダプタ"の場合には、WIFIパスは入力必須とする
@@ -835,7 +835,7 @@ namespace CalteRio
         private bool IsSetEnabled()
         {
             // 有線アダプタの場合は、IPがアドレス取得モードでパスワード入力の必要がないので強制的にパスワードOKとする
-            if (mDeviceinfo.adp_kind.Equals("1"))
+            if (mDeviceinfo.adp_kind.Equals(AdapterKind.STMicroWired))
             {
                 mIsCompletePassword = true;
             }

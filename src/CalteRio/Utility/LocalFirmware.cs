@@ -80,26 +80,26 @@ namespace CalteRio.Utility
             {
                 switch (adapterKind)
                 {
-                    case "0":
+                    case AdapterKind.GainSpan:
                         if ((pv != null) && (cpv != null))
                         {
-                            if ((pv.Equals("0") && cpv.Equals("0")) || (pv.Equals("1") && cpv.Equals("1")) || (pv.Equals("1") && cpv.Equals("0")))
+                            if ((pv.Equals(AdapterProtocolVersion.VERSION_0) && cpv.Equals(AdapterProtocolVersion.VERSION_0)) || (pv.Equals(AdapterProtocolVersion.VERSION_1) && cpv.Equals(AdapterProtocolVersion.VERSION_1)) || (pv.Equals(AdapterProtocolVersion.VERSION_1) && cpv.Equals(AdapterProtocolVersion.VERSION_0)))
                             {
                                 firmwareKind = FirmwareKind.GainspanProtocolVersion1;
                             }
-                            else if ((pv.Equals("2") && cpv.Equals("0")) || (pv.Equals("2") && cpv.Equals("2")))
+                            else if ((pv.Equals(AdapterProtocolVersion.VERSION_2) && cpv.Equals(AdapterProtocolVersion.VERSION_0)) || (pv.Equals(AdapterProtocolVersion.VERSION_2) && cpv.Equals(AdapterProtocolVersion.VERSION_2)))
                             {
                                 firmwareKind = FirmwareKind.GainspanProtocolVersion2;
                             }
                         }
                         break;
-                    case "1":
+                    case AdapterKind.STMicroWired:
                         firmwareKind = FirmwareKind.STMicroAirconWired;
                         break;
-                    case "2":
+                    case AdapterKind.STMicroWireless:
                         firmwareKind = FirmwareKind.STMicroAirconWireless;
                         break;
-                    case "3":
+                    case AdapterKind.MarvellWireless:
                         firmwareKind = FirmwareKind.MarvellAirconWireless;
                         break;
                 }
@@ -116,9 +116,9 @@ namespace CalteRio.Utility
         {
             switch (adapterKind)
             {
-                case "2":
+                case AdapterKind.STMicroWireless:
                     return FirmwareKind.STMicroWaterHeaterWireless;
-                case "1":
+                case AdapterKind.STMicroWired:
                     return FirmwareKind.STMicroWaterHeaterWired;
                 default:
                     return FirmwareKind.Unknown;
@@ -134,9 +134,9 @@ namespace CalteRio.Utility
         {
             switch (adapterKind)
             {
-                case "2":
+                case AdapterKind.STMicroWireless:
                     return FirmwareKind.STMicroFloorHeaterWireless;
-                case "1":
+                case AdapterKind.STMicroWired:
                     return FirmwareKind.STMicroFloorHeaterWired;
                 default:
                     return FirmwareKind.Unknown;
@@ -152,7 +152,7 @@ namespace CalteRio.Utility
         {
             switch (adapterKind)
             {
-                case "3":
+                case AdapterKind.MarvellWireless:
                     return FirmwareKind.MarvellCleanerWireless;
                 default:
                     return FirmwareKind.Unknown;
@@ -168,7 +168,7 @@ namespace CalteRio.Utility
         {
             switch (adapterKind)
             {
-                case "3":
+                case AdapterKind.MarvellWireless:
                     return FirmwareKind.MarvellCirculatorWireless;
                 default:
                     return FirmwareKind.Unknown;
@@ -184,7 +184,7 @@ namespace CalteRio.Utility
         {
             switch (adapterKind)
             {
-                case "3":
+                case AdapterKind.MarvellWireless:
                     return FirmwareKind.MarvellDomesticHotWaterWireless;
                 default:
                     return FirmwareKind.Unknown;
@@ -200,7 +200,7 @@ namespace CalteRio.Utility
         {
             switch (adapterKind)
             {
-                case "3":
+                case AdapterKind.MarvellWireless:
                     return FirmwareKind.MarvellCommonAdapter;
                 default:
                     return FirmwareKind.Unknown;
@@ -279,7 +279,7 @@ namespace CalteRio.Utility
 
         public static int GetFirmwareSize(string adapterType, string adapterKind)
         {
-            if (adapterKind != "2")
+            if (adapterKind != AdapterKind.STMicroWireless)
             {
                 return -1;
             }
@@ -298,7 +298,7 @@ namespace CalteRio.Utility
 
         public static string GetFirmwareChecksum(string adapterType, string adapterKind)
         {
-            if (adapterKind != "2")
+            if (adapterKind != AdapterKind.STMicroWireless)
             {
                 return null;
             }

@@ -86,10 +86,10 @@ namespace CalteRio.Utility
                 case "Floor Heater":
                     switch (adapterKind)
                     {
-                        case "1":
+                        case AdapterKind.STMicroWired:
                             localVer = Resources.STM_EQ_LAN_VER;
                             break;
-                        case "2":
+                        case AdapterKind.STMicroWireless:
                             localVer = Resources.STM_EQ_WLAN_VER;
                             localChecksum = LocalFirmware.GetFirmwareChecksum(adapterType, adapterKind);
                             LogUtil.WriteLine("isFwUpdate() -- local checksum: " + localChecksum + ", adapterChecksum: " + adapterChecksum);
@@ -99,7 +99,7 @@ namespace CalteRio.Utility
                     }
 
                     adapterWebVer = ConvertStrToInt32(localVer);
-                    if (adapterVer < adapterWebVer || (adapterKind.Equals("2") && adapterChecksum != null && adapterChecksum.Length != 0 && localChecksum != null && adapterChecksum != localChecksum))
+                    if (adapterVer < adapterWebVer || (adapterKind.Equals(AdapterKind.STMicroWireless) && adapterChecksum != null && adapterChecksum.Length != 0 && localChecksum != null && adapterChecksum != localChecksum))
                     {
                         bResult = true;
                     }
@@ -109,7 +109,7 @@ namespace CalteRio.Utility
                 case "cleaner":
                     switch (adapterKind)
                     {
-                        case "3":
+                        case AdapterKind.MarvellWireless:
                             localVer = Resources.MRVL_CJ_WLAN_VER;
                             break;
                         default:
@@ -127,7 +127,7 @@ namespace CalteRio.Utility
                 case "circulator":
                     switch (adapterKind)
                     {
-                        case "3":
+                        case AdapterKind.MarvellWireless:
                             localVer = Resources.MRVL_CC_WLAN_VER;
                             break;
                         default:
@@ -145,7 +145,7 @@ namespace CalteRio.Utility
                 case "DHW":
                     switch (adapterKind)
                     {
-                        case "3":
+                        case AdapterKind.MarvellWireless:
                             localVer = Resources.MRVL_DHW_WLAN_VER;
                             break;
                         default:
@@ -165,29 +165,29 @@ namespace CalteRio.Utility
                     {
                         switch (adapterKind)
                         {
-                            case "0":
-                                if ((pv.Equals("0") && cpv.Equals("0")) || (pv.Equals("1") && cpv.Equals("1")) || (pv.Equals("1") && cpv.Equals("0")))
+                            case AdapterKind.GainSpan:
+                                if ((pv.Equals(AdapterProtocolVersion.VERSION_0) && cpv.Equals(AdapterProtocolVersion.VERSION_0)) || (pv.Equals(AdapterProtocolVersion.VERSION_1) && cpv.Equals(AdapterProtocolVersion.VERSION_1)) || (pv.Equals(AdapterProtocolVersion.VERSION_1) && cpv.Equals(AdapterProtocolVersion.VERSION_0)))
                                 {
                                     localVer = Resources.GS_PV1_VER;
                                 }
-                                else if (pv.Equals("2") && cpv.Equals("0"))
+                                else if (pv.Equals(AdapterProtocolVersion.VERSION_2) && cpv.Equals(AdapterProtocolVersion.VERSION_0))
                                 {
                                     localVer = Resources.GS_PV2_VER;
                                 }
-                                else if (pv.Equals("2") && cpv.Equals("2"))
+                                else if (pv.Equals(AdapterProtocolVersion.VERSION_2) && cpv.Equals(AdapterProtocolVersion.VERSION_2))
                                 {
                                     localVer = Resources.GS_PV2_VER;
                                 }
                                 break;
-                            case "1":
+                            case AdapterKind.STMicroWired:
                                 localVer = Resources.STM_LAN_VER;
                                 break;
-                            case "2":
+                            case AdapterKind.STMicroWireless:
                                 localVer = Resources.STM_WLAN_VER;
                                 localChecksum = LocalFirmware.GetFirmwareChecksum(adapterType, adapterKind);
                                 LogUtil.WriteLine("isFwUpdate() -- local checksum: " + localChecksum + ", adapterChecksum: " + adapterChecksum);
                                 break;
-                            case "3":
+                            case AdapterKind.MarvellWireless:
                                 localVer = Resources.MRVL_RA_WLAN_VER;
                                 break;
                             default:
@@ -209,9 +209,9 @@ namespace CalteRio.Utility
                     // 対応済みのものの場合は最新バージョンで比較を行う
                     adapterWebVer = ConvertStrToInt32(localVer);
 
-                    if (adapterKind != null && adapterKind.Equals("0") && 20000 <= adapterVer && pv != null && cpv != null)
+                    if (adapterKind != null && adapterKind.Equals(AdapterKind.GainSpan) && 20000 <= adapterVer && pv != null && cpv != null)
                     {
-                        if ((pv.Equals("0") && cpv.Equals("0")) || (pv.Equals("1") && (cpv.Equals("0") || cpv.Equals("1"))))
+                        if ((pv.Equals(AdapterProtocolVersion.VERSION_0) && cpv.Equals(AdapterProtocolVersion.VERSION_0)) || (pv.Equals(AdapterProtocolVersion.VERSION_1) && (cpv.Equals(AdapterProtocolVersion.VERSION_0) || cpv.Equals(AdapterProtocolVersion.VERSION_1))))
                         {
                             if (adapterWebVer < adapterVer)
                             {
@@ -221,7 +221,7 @@ namespace CalteRio.Utility
                         }
                     }
 
-                    if (adapterVer < adapterWebVer || (adapterKind != null && adapterKind.Equals("2") && adapterChecksum != null && adapterChecksum.Length != 0 && localChecksum != null && adapterChecksum != localChecksum))
+                    if (adapterVer < adapterWebVer || (adapterKind != null && adapterKind.Equals(AdapterKind.STMicroWireless) && adapterChecksum != null && adapterChecksum.Length != 0 && localChecksum != null && adapterChecksum != localChecksum))
                     {
                         bResult = true;
                     }
@@ -231,7 +231,7 @@ namespace CalteRio.Utility
                 case "common_adp":
                     switch (adapterKind)
                     {
-                        case "3":
+                        case AdapterKind.MarvellWireless:
                             localVer = Resources.MRVL_RA_WLAN_VER;
                             break;
                         default:
