@@ -200,7 +200,7 @@ namespace CalteRio
                 {
                     if (lockInputForm.LpwCheckResult.Equals(Util.LPW_OK))
                     {
-                        pass = lockInputForm.Pass.ToString();
+                        pass = lockInputForm.Pass;
                     }
                     else
                     {
@@ -237,7 +237,7 @@ namespace CalteRio
                     lockInputForm.ShowDialog();
                     if (lockInputForm.DialogResult == DialogResult.OK)
                     {
-                        networkSettingForm.ShowDialog(lockInputForm.Pass.ToString());
+                        networkSettingForm.ShowDialog(lockInputForm.Pass);
                     }
                 }
                 else
@@ -256,7 +256,7 @@ namespace CalteRio
                     lockInputForm.ShowDialog();
                     if (lockInputForm.DialogResult == DialogResult.OK)
                     {
-                        networkSettingForm.ShowDialog(lockInputForm.Pass.ToString());
+                        networkSettingForm.ShowDialog(lockInputForm.Pass);
                     }
                 }
                 else
@@ -320,7 +320,7 @@ namespace CalteRio
                 {
                     if (lockInputForm.LpwCheckResult.Equals(Util.LPW_OK))
                     {
-                        pass = lockInputForm.Pass.ToString();
+                        pass = lockInputForm.Pass;
                     }
                     else
                     {

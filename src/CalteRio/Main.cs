@@ -95,14 +95,12 @@ namespace CalteRio
 
             // set PC IP address
             string hostName = System.Net.Dns.GetHostName();
-            string tempIp = "";
+            ipString = "";
             System.Net.IPAddress[] addresses = GetEffectiveAddress(System.Net.Dns.GetHostAddresses(hostName));
             if (addresses.Length >= 1)
             {
-                tempIp = addresses[0].ToString();
+                ipString = addresses[0].ToString();
             }
-
-            ipString = tempIp;
 
             selectIpMenue.Text = "PCに設定されているIPアドレス " + ipString;
 
@@ -138,7 +136,7 @@ namespace CalteRio
             List<System.Net.IPAddress> adrSttList = new List<System.Net.IPAddress>();
             foreach (System.Net.IPAddress adr in adrList)
             {
-                if ((adr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork) && (!adr.ToString().ToString().Equals("0.0.0.1")))
+                if ((adr.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork) && (!adr.ToString().Equals("0.0.0.1")))
                 {
                     adrSttList.Add(adr);
                 }
@@ -271,12 +269,10 @@ namespace CalteRio
         /// <returns>デバイス情報</returns>
         private DeviceInfo CreateDeviceInfoElement(string aReceiveData, string aIpAddress)
         {
-            DeviceInfo deviceInfoElement = new DeviceInfo(aReceiveData)
+            return new DeviceInfo(aReceiveData)
             {
                 ipAddress = aIpAddress
             };
-
-            return deviceInfoElement;
         }
 
         /// <summary>

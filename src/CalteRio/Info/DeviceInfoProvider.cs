@@ -164,14 +164,14 @@ namespace CalteRio.Info
 
             try
             {
-                var parseAddr = IPAddress.Parse(ipAddr).GetAddressBytes().Reverse().ToList().ToArray();
+                var parseAddr = IPAddress.Parse(ipAddr).GetAddressBytes().Reverse().ToArray();
                 var padByteAddr = new byte[8];  // Int64のbyte配列に変換するためのbyte配列
 
                 // 配列を変換
                 Array.Copy( parseAddr , padByteAddr , parseAddr.Length );
 
                 // Int64に変換
-                convertAddr = BitConverter.ToInt64( padByteAddr.ToArray() , 0 );
+                convertAddr = BitConverter.ToInt64( padByteAddr , 0 );
             }
             catch (Exception e)
             {

@@ -79,12 +79,12 @@ namespace CalteRio.Utility
 
         public override void RequestGet(HttpNetworkInfoBase info)
         {
-            RequestHtml(((NetworkSettingsInfo)info).urlBase, HttpNetworkBase.RequestClassification.GetReq);
+            RequestHtml(info.urlBase, HttpNetworkBase.RequestClassification.GetReq);
         }
 
         public override void RequestSet(HttpNetworkInfoBase info)
         {
-            RequestHtml(((NetworkSettingsInfo)info).urlBase, HttpNetworkBase.RequestClassification.SetReq);
+            RequestHtml(info.urlBase, HttpNetworkBase.RequestClassification.SetReq);
         }
     }
 }

@@ -57,12 +57,12 @@ namespace CalteRio.Utility
 
         public override void RequestGet(HttpNetworkInfoBase info)
         {
-            RequestHtml(((NetworkWifiSettingsInfo)info).urlBase, HttpNetworkBase.RequestClassification.GetReq);
+            RequestHtml(info.urlBase, HttpNetworkBase.RequestClassification.GetReq);
         }
 
         public override void RequestSet(HttpNetworkInfoBase info)
         {
-            RequestHtml(((NetworkWifiSettingsInfo)info).urlBase, HttpNetworkBase.RequestClassification.SetReq);
+            RequestHtml(info.urlBase, HttpNetworkBase.RequestClassification.SetReq);
         }
     }
 }

@@ -53,13 +53,7 @@ namespace CalteRio.Utility
         /// <returns></returns>
         public static bool IsFwUpdate(DeviceInfo info)
         {
-            var type = info.type;
-            var kind = info.adp_kind;
-            var ver = info.ver;
-            var pv = info.pv;
-            var cpv = info.cpv;
-            var csum = info.csum;
-            return IsFwUpdate(type, kind, ver, pv, cpv, csum);
+            return IsFwUpdate(info.type, info.adp_kind, info.ver, info.pv, info.cpv, info.csum);
         }
 
         /// <summary>
