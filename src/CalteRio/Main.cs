@@ -105,12 +105,12 @@ namespace CalteRio
             selectIpMenue.Text = "PCに設定されているIPアドレス " + ipString;
 
             // Get IP address.
-            string[] temp1 = ipString.Split('.');
+            string[] octets = ipString.Split('.');
             // IPv4アドレスがない場合は、IP設定で選択されるまで検索しない
-            if (temp1.Length == 4)
+            if (octets.Length == 4)
             {
-                temp1[3] = "255";
-                ipEndPoint = new System.Net.IPEndPoint(System.Net.IPAddress.Parse(temp1[0] + "." + temp1[1] + "." + temp1[2] + "." + temp1[3]), 30050);
+                octets[3] = "255";
+                ipEndPoint = new System.Net.IPEndPoint(System.Net.IPAddress.Parse(octets[0] + "." + octets[1] + "." + octets[2] + "." + octets[3]), 30050);
             }
 
             // Get timer.
@@ -444,9 +444,9 @@ namespace CalteRio
             searchDeviceTimer.Dispose();
 
             // Get IP address.
-            string[] temp1 = ipString.Split('.');
-            temp1[3] = "255";
-            ipEndPoint = new System.Net.IPEndPoint(System.Net.IPAddress.Parse(temp1[0] + "." + temp1[1] + "." + temp1[2] + "." + temp1[3]), 30050);
+            string[] octets = ipString.Split('.');
+            octets[3] = "255";
+            ipEndPoint = new System.Net.IPEndPoint(System.Net.IPAddress.Parse(octets[0] + "." + octets[1] + "." + octets[2] + "." + octets[3]), 30050);
 
             // Get timer.
             searchDeviceTimer = new System.Windows.Forms.Timer();

@@ -57,15 +57,15 @@ namespace CalteRio
         /// <summary>
         /// ネットワーク詳細設定取得リトライ回数
         /// </summary>
-        private int mIsNetworkSettings = 0;
+        private int mNetworkSettingsRetryCount = 0;
         /// <summary>
         /// ネットワーク設定取得リトライ回数
         /// </summary>
-        private int mIsNetworkWifiSettings = 0;
+        private int mNetworkWifiSettingsRetryCount = 0;
         /// <summary>
         /// 無線アクセスポイント検索取得リトライ回数
         /// </summary>
-        private int mIsNetworkWifiScan = 0;
+        private int mNetworkWifiScanRetryCount = 0;
 
         /// <summary>
         /// 取得リトライ回数の上限値
@@ -187,30 +187,30 @@ namespace CalteRio
         private void ChangeLanguage()
         {
             // 日本語、英語
-            int num = Settings.Default.SelectLanguage;
+            int language = Settings.Default.SelectLanguage;
             // 日本語以外
-            if (num > 0)
+            if (language > 0)
             {
-                this.groupBoxNetwok.Text = languageData[0, num];
-                this.label7.Text = languageData[1, num];
-                this.label5.Text = languageData[2, num];
-                this.label6.Text = languageData[3, num];
-                this.label4.Text = languageData[4, num];
-                this.label3.Text = languageData[5, num];
-                this.checkBoxIPAddressAuto.Text = languageData[6, num];
-                this.groupBoxSecurity.Text = languageData[7, num];
-                this.labelPassword.Text = languageData[8, num];
-                this.labelSSID.Text = languageData[9, num];
-                this.buttonScan.Text = languageData[10, num];
-                this.buttonCancel.Text = languageData[11, num];
-                this.buttonSet.Text = languageData[12, num];
-                this.Text = languageData[13, num];
-                this.textScanMsg.Text = languageData[14, num];
+                this.groupBoxNetwok.Text = languageData[0, language];
+                this.label7.Text = languageData[1, language];
+                this.label5.Text = languageData[2, language];
+                this.label6.Text = languageData[3, language];
+                this.label4.Text = languageData[4, language];
+                this.label3.Text = languageData[5, language];
+                this.checkBoxIPAddressAuto.Text = languageData[6, language];
+                this.groupBoxSecurity.Text = languageData[7, language];
+                this.labelPassword.Text = languageData[8, language];
+                this.labelSSID.Text = languageData[9, language];
+                this.buttonScan.Text = languageData[10, language];
+                this.buttonCancel.Text = languageData[11, language];
+                this.buttonSet.Text = languageData[12, language];
+                this.Text = languageData[13, language];
+                this.textScanMsg.Text = languageData[14, language];
             }
 
-            this.errorMsg = languageData[15, num];
-            this.lpwNgMsg = languageData[16, num];
-            this.settingsNgMsg = languageData[17, num];
+            this.errorMsg = languageData[15, language];
+            this.lpwNgMsg = languageData[16, language];
+            this.settingsNgMsg = languageData[17, language];
         }
 
         /// <summary>
@@ -222,9 +222,9 @@ namespace CalteRio
             this.lpw = lpw;
 
             // 情報取得リトライ回数を初期化
-            this.mIsNetworkSettings = 0;
-            this.mIsNetworkWifiSettings = 0;
-            this.mIsNetworkWifiScan = 0;
+            this.mNetworkSettingsRetryCount = 0;
+            this.mNetworkWifiSettingsRetryCount = 0;
+            this.mNetworkWifiScanRetryCount = 0;
 
             // 通信情報を作成
             this.mNetworkSettingsInfo = new HttpNetworkSettings.NetworkSettingsInfo(
@@ -319,9 +319,9 @@ namespace CalteRio
             else
             {
                 // リトライ処理
-                if (this.mIsNetworkSettings < this.mGetRetryMax)
+                if (this.mNetworkSettingsRetryCount < this.mGetRetryMax)
                 {
-                    this.mIsNetworkSettings++;
+                    this.mNetworkSettingsRetryCount++;
                     // アダプタ情報を再取得
                     this.mHttpNetworkSettings.RequestGet(this.mNetworkSettingsInfo);
                 }
@@ -413,9 +413,9 @@ namespace CalteRio
             else
             {
                 // リトライ処理
-                if (this.mIsNetworkWifiSettings < this.mGetRetryMax)
+                if (this.mNetworkWifiSettingsRetryCount < this.mGetRetryMax)
                 {
-                    this.mIsNetworkWifiSettings++;
+                    this.mNetworkWifiSettingsRetryCount++;
                     // ネットワーク設定を再取得
                     this.mHttpNetworkWifiSettings.RequestGet(this.mNetworkWifiSettingsInfo);
                 }
@@ -608,9 +608,9 @@ namespace CalteRio
             else
             {
                 // リトライ処理
-                if (this.mIsNetworkWifiScan < this.mGetRetryMax)
+                if (this.mNetworkWifiScanRetryCount < this.mGetRetryMax)
                 {
-                    this.mIsNetworkWifiScan++;
+                    this.mNetworkWifiScanRetryCount++;
                     // 無線アクセスポイント検索結果を再取得
                     this.mHttpNetworkWifiScan.RequestGet(this.mNetworkWifiScanInfo);
                 }

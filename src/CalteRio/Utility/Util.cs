@@ -15,7 +15,7 @@ namespace CalteRio.Utility
         public static string LPW_OK = "OK";
         public static string LPW_NG = "NG";
 
-        public static event EventHandler<EventArgs> LpwCheckEventArgs = null;
+        public static event EventHandler<EventArgs> LpwCheckEvent = null;
         public static DeviceInfo lpwDeviceInfo = null;
         public static string lpw = null;
 
@@ -243,9 +243,9 @@ namespace CalteRio.Utility
             return bResult;
         }
 
-        public static void LpwCheck(EventHandler<EventArgs> lpwCheckEventArgs, DeviceInfo info, string lpw)
+        public static void LpwCheck(EventHandler<EventArgs> lpwCheckEvent, DeviceInfo info, string lpw)
         {
-            LpwCheckEventArgs = lpwCheckEventArgs;
+            LpwCheckEvent = lpwCheckEvent;
             lpwDeviceInfo = info;
             Util.lpw = lpw;
             Thread thread = new Thread(new ParameterizedThreadStart(LpwCheckThread));
@@ -285,9 +285,9 @@ namespace CalteRio.Utility
                 result = LPW_NG;
             }
 
-            if (LpwCheckEventArgs != null)
+            if (LpwCheckEvent != null)
             {
-                LpwCheckEventArgs(result, new EventArgs());
+                LpwCheckEvent(result, new EventArgs());
             }
         }
 
