@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using CalteRio.Define;
-using EventArgs = System.EventArgs;
 
 namespace CalteRio.Info
 {

@@ -21,21 +21,21 @@ namespace CalteRio.Utility
             public string proxy;
             public string proxy_port;
 
-            public NetworkSettingsInfo(DeviceInfo info, RequestClassification classification, object lpw)
+            public NetworkSettingsInfo(DeviceInfo info, RequestClassification classification, string lpw)
             {
                 urlBase = "http://" + info.ipAddress + "/common";
 
                 if (classification == RequestClassification.GetReq)
                     urlBase += "/get_network_setting";
 
-                if (lpw != null && lpw.ToString().Length != 0)
+                if (lpw != null && lpw.Length != 0)
                 {
-                    this.lpw = lpw.ToString();
+                    this.lpw = lpw;
                     urlBase += "?lpw=" + Uri.EscapeDataString(this.lpw);
                 }
             }
 
-            public NetworkSettingsInfo(DeviceInfo info, NetworkSettingsInfo networkSettingsInfo, RequestClassification classification, object lpw)
+            public NetworkSettingsInfo(DeviceInfo info, NetworkSettingsInfo networkSettingsInfo, RequestClassification classification, string lpw)
             {
                 urlBase = "http://" + info.ipAddress + "/common";
 
@@ -53,9 +53,9 @@ namespace CalteRio.Utility
                     urlBase += "&proxy=" + Uri.EscapeDataString(networkSettingsInfo.proxy ?? "");
                     urlBase += "&proxy_port=" + Uri.EscapeDataString(networkSettingsInfo.proxy_port ?? "");
 
-                    if (lpw != null && lpw.ToString().Length != 0)
+                    if (lpw != null && lpw.Length != 0)
                     {
-                        this.lpw = lpw.ToString();
+                        this.lpw = lpw;
                         urlBase += "&lpw=" + Uri.EscapeDataString(this.lpw);
                     }
                 }

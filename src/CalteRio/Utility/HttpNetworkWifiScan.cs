@@ -17,7 +17,7 @@ namespace CalteRio.Utility
 
             public List<WifiScanInfo> listWifiScanInfo = new List<WifiScanInfo>();
 
-            public NetworkWifiScanInfo(DeviceInfo info, RequestClassification classification, object lpw)
+            public NetworkWifiScanInfo(DeviceInfo info, RequestClassification classification, string lpw)
             {
                 urlBase = "http://" + info.ipAddress + "/common";
 
@@ -27,9 +27,9 @@ namespace CalteRio.Utility
                     if (classification == RequestClassification.GetReq)
                     urlBase += "/get_wifi_scan_result";
 
-                if (lpw != null && lpw.ToString().Length != 0)
+                if (lpw != null && lpw.Length != 0)
                 {
-                    this.lpw = lpw.ToString();
+                    this.lpw = lpw;
                     urlBase += "?lpw=" + Uri.EscapeDataString(this.lpw);
                 }
             }

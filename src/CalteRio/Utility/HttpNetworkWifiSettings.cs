@@ -16,21 +16,21 @@ namespace CalteRio.Utility
             public string security;
             public string key;
 
-            public NetworkWifiSettingsInfo(DeviceInfo info, RequestClassification classification, object lpw)
+            public NetworkWifiSettingsInfo(DeviceInfo info, RequestClassification classification, string lpw)
             {
                 urlBase = "http://" + info.ipAddress + "/common";
 
                 if (classification == RequestClassification.GetReq)
                     urlBase += "/get_wifi_setting";
 
-                if (lpw != null && lpw.ToString().Length != 0)
+                if (lpw != null && lpw.Length != 0)
                 {
-                    this.lpw = lpw.ToString();
+                    this.lpw = lpw;
                     urlBase += "?lpw=" + Uri.EscapeDataString(this.lpw);
                 }
             }
 
-            public NetworkWifiSettingsInfo(DeviceInfo info, NetworkWifiSettingsInfo networkWifiSettingsInfo, RequestClassification classification, object lpw)
+            public NetworkWifiSettingsInfo(DeviceInfo info, NetworkWifiSettingsInfo networkWifiSettingsInfo, RequestClassification classification, string lpw)
             {
                 urlBase = "http://" + info.ipAddress + "/common";
 
@@ -39,9 +39,9 @@ namespace CalteRio.Utility
                     urlBase += "/set_wifi_setting?ssid=" + Uri.EscapeDataString(networkWifiSettingsInfo.ssid ?? "") + "&security=" + Uri.EscapeDataString(networkWifiSettingsInfo.security ?? "") + "&key=" + Uri.EscapeDataString(networkWifiSettingsInfo.key ?? "");
                 }
 
-                if (lpw != null && lpw.ToString().Length != 0)
+                if (lpw != null && lpw.Length != 0)
                 {
-                    this.lpw = lpw.ToString();
+                    this.lpw = lpw;
                     urlBase += "&lpw=" + Uri.EscapeDataString(this.lpw);
                 }
             }
